@@ -133,7 +133,7 @@ public class GameManager : MonoBehaviour
     public void Win()
     {
 
-
+        button.selectedIndex = 0;
         SceneManager.LoadScene("Menu");
 
     }

@@ -34,12 +34,7 @@ public class GameManager : MonoBehaviour
     //對應死掉後的按鈕動作
     int qu = 0;//===1 問題介面暫停  ==2死亡介面暫停
     public static int questionIndex;
-    string sql_s;//暫時存sql變數
     string qq;//暫時存sql變數
-    string num1;//暫時存sql變數
-    string num2;//暫時存sql變數
-    string num3;//暫時存sql變數
-    string num4;//暫時存sql變數
 
     void Start()
     {

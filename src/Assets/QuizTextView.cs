@@ -7,7 +7,6 @@ public class QuizTextView : MonoBehaviour
     public GameObject textObject;
 
     Text txt;
-    string sql_s;//暫時存sql變數
     string qq;//暫時存sql變數
              
 

@@ -14,7 +14,6 @@ public class MedicineQuiz : MonoBehaviour {
     Text n3;
     Text n4;
 
-    string sql_s;
     string qq;
     string num1;
     string num2;

@@ -17,8 +17,8 @@ public class GameManager : MonoBehaviour
     float Qtime = 0;//定時器
     public GameObject QuestionScene;
     string answer;
-    int anwer_rate = 0;  
-    string sql_ans;//正確解答
+    int answer_rate = 0;  
+    string correctAnswer;//正確解答
     public GameObject Win_Scene;
     public GameObject Escmain;//暫停選單
     public GameObject Lv1botton1;
@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
     public int level;
 
     //對應死掉後的按鈕動作
-    int qu = 0;//===1 問題介面暫停  ==2死亡介面暫停
+    int pauseState = 0;//===1 問題介面暫停  ==2死亡介面暫停
     public static int questionIndex;
     string qq;//暫時存sql變數
 
@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
 
         Time.timeScale = 1f;
         //遊戲初始的答對題數
-        anwer_rate = 0;
+        answer_rate = 0;
 
 
     }
@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))//按Esc
         {
-            if (qu == 1)//按Esc暫停
+            if (pauseState == 1)//按Esc暫停
             {
                 QuestionScene.SetActive(false);
             }
@@ -82,14 +82,14 @@ public class GameManager : MonoBehaviour
 
     public void keep_going()
     {
-        if (qu == 1)
+        if (pauseState == 1)
         {
             QuestionScene.SetActive(true);
             Escmain.SetActive(false);
         }
         else
         {
-            if (qu == 2)
+            if (pauseState == 2)
             {
                 Restart();
             }
@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
 
     public void GameOver()
     {
-        qu = 2;
+        pauseState = 2;
         Time.timeScale = 0f;
         GameOverScene.SetActive(true);
 
@@ -172,7 +172,7 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        qu = 1;
+        pauseState = 1;
         Time.timeScale = 0f;
         QuestionScene.SetActive(true);
 
@@ -189,7 +189,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
         }
         else
         {
@@ -200,12 +200,12 @@ public class GameManager : MonoBehaviour
 
                 qq = ans[questionIndex - 1, 1].ToString();
                 print(qq);
-                sql_ans = qq;
+                correctAnswer = qq;
 
             }
         }
 
-        wharanswer();
+        CheckAnswer();
     }
 
     public void Questionfales()
@@ -219,7 +219,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
 
         }
         else
@@ -231,14 +231,14 @@ public class GameManager : MonoBehaviour
 
                 qq = ans[questionIndex - 1, 1].ToString();
                 print(qq);
-                sql_ans = qq;
+                correctAnswer = qq;
             }
         }
 
 
 
 
-        wharanswer();
+        CheckAnswer();
     }
 
     public void QuestionN1()
@@ -253,7 +253,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
         }
         else
         {
@@ -268,12 +268,12 @@ public class GameManager : MonoBehaviour
 
                 qq = ans[questionIndex - 1, 1].ToString();
                 print(qq);
-                sql_ans = qq;
+                correctAnswer = qq;
             }
         }
 
 
-        wharanswer();
+        CheckAnswer();
     }
     public void QuestionN2()
     {
@@ -284,7 +284,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
 
         }
         else if (Global.win_rate == 10)
@@ -297,10 +297,10 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
         }
 
-        wharanswer();
+        CheckAnswer();
     }
     public void QuestionN3()
     {
@@ -312,7 +312,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
         }
         else
         {
@@ -326,11 +326,11 @@ public class GameManager : MonoBehaviour
 
                 qq = ans[questionIndex - 1, 1].ToString();
                 print(qq);
-                sql_ans = qq;
+                correctAnswer = qq;
             }
         }
 
-        wharanswer();
+        CheckAnswer();
 
     }
     public void QuestionN4()
@@ -345,7 +345,7 @@ public class GameManager : MonoBehaviour
 
             qq = ans[questionIndex - 1, 1].ToString();
             print(qq);
-            sql_ans = qq;
+            correctAnswer = qq;
 
         }
         else
@@ -360,31 +360,31 @@ public class GameManager : MonoBehaviour
 
                 qq = ans[questionIndex - 1, 1].ToString();
                 print(qq);
-                sql_ans = qq;
+                correctAnswer = qq;
             }
         }
 
 
-        wharanswer();
+        CheckAnswer();
 
     }
 
-    public void wharanswer()
+    public void CheckAnswer()
     {
-        Debug.Log(sql_ans);
-        if (sql_ans == answer)
+        Debug.Log(correctAnswer);
+        if (correctAnswer == answer)
         {
 
             Time.timeScale = 1f;
             QuestionScene.SetActive(false);
 
-            qu = 0;
-            anwer_rate += 1;
+            pauseState = 0;
+            answer_rate += 1;
 
-            if (anwer_rate >= Global.win_rate)
+            if (answer_rate >= Global.win_rate)
             {
                 Time.timeScale = 0f;
-                anwer_rate = 0;
+                answer_rate = 0;
                 questionIndex = 0;
                 Win_Scene.SetActive(true);
 
@@ -395,7 +395,7 @@ public class GameManager : MonoBehaviour
         {
             if (button.selectedIndex == 1)
             {
-                switch (Convert.ToInt32(sql_ans))
+                switch (Convert.ToInt32(correctAnswer))
                 {
 
                     case 1:
@@ -434,7 +434,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                switch (Convert.ToInt32(sql_ans))
+                switch (Convert.ToInt32(correctAnswer))
                 {
                     case 0:
                         Lv1botton2.GetComponent<Image>().color = Color.green;

@@ -7,7 +7,7 @@ public class QuizTextView : MonoBehaviour
     public GameObject textObject;
 
     Text txt;
-    string qq;//暫時存sql變數
+    string question;//暫時存sql變數
              
 
     // Start is called before the first frame update
@@ -26,7 +26,7 @@ public class QuizTextView : MonoBehaviour
             if (Global.win_rate == 5)
             {
         
-                string[,] ans = new string[5, 2]
+                string[,] questions = new string[5, 2]
                     {
                      { "1" , "前往醫療院所看病或至社區藥局購買非醫師處方用藥時，除要向醫師或藥師說明是誰要使用這個藥品外，也要說清楚身體狀況，也要告知目前使用的藥品以及藥物過敏歷史。" },
                      { "2" , "綜合感冒藥，可以搭配茶或咖啡一起服用。" },
@@ -37,21 +37,21 @@ public class QuizTextView : MonoBehaviour
                      };
                 if(GameManager.questionIndex == 0)
                 {
-                    qq = ans[GameManager.questionIndex, 1].ToString();
+                    question = questions[GameManager.questionIndex, 1];
                 }
                 else
                 {
-                    qq = ans[GameManager.questionIndex - 1, 1].ToString();
+                    question = questions[GameManager.questionIndex - 1, 1];
                 }
-            print(qq);
-                txt.text = qq;
+            print(question);
+                txt.text = question;
             }
             else
             {
         
             if (Global.win_rate == 10)
             {
-                    string[,] ans = new string[10, 2]
+                    string[,] questions = new string[10, 2]
                     {
                      { "1" , "用藥五大核心是指：看清楚、說明白、用正確、愛自己、做朋友。" },
                      { "2" , "眼藥水可以一次點很多滴，反正眼藥水很安全。"},
@@ -66,14 +66,14 @@ public class QuizTextView : MonoBehaviour
                     };
                 if(GameManager.questionIndex == 0)
                 {
-                    qq = ans[GameManager.questionIndex, 1].ToString();
+                    question = questions[GameManager.questionIndex, 1];
                 }
                 else
                 {
-                    qq = ans[GameManager.questionIndex - 1, 1].ToString();
+                    question = questions[GameManager.questionIndex - 1, 1];
                 }
-                    print(qq);
-                    txt.text = qq;
+                    print(question);
+                    txt.text = question;
                 }
 
 

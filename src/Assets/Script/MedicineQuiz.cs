@@ -14,7 +14,7 @@ public class MedicineQuiz : MonoBehaviour {
     Text n3;
     Text n4;
 
-    string qq;
+    string question;
     string num1;
     string num2;
     string num3;
@@ -49,16 +49,16 @@ public class MedicineQuiz : MonoBehaviour {
 
             if (GameManager.questionIndex == 0)
             {
-                qq = myString22[(GameManager.questionIndex), 1].ToString();
+                question = myString22[GameManager.questionIndex, 1];
             }
             else
             {
-                qq = myString22[(GameManager.questionIndex - 1), 1].ToString();
+                question = myString22[GameManager.questionIndex - 1, 1];
             }
 
-            print(qq);
+            print(question);
 
-            txt.text = qq;
+            txt.text = question;
 
             string[,] myString = new string[5, 4];
 
@@ -137,16 +137,16 @@ public class MedicineQuiz : MonoBehaviour {
             myString22[9, 1] = "合法的藥物廣告內容有哪些?";
             if (GameManager.questionIndex == 0)
             {
-                qq = myString22[(GameManager.questionIndex), 1].ToString();
+                question = myString22[GameManager.questionIndex, 1];
             }
             else
             {
-                qq = myString22[(GameManager.questionIndex - 1), 1].ToString();
+                question = myString22[GameManager.questionIndex - 1, 1];
             }
 
-            print(qq);
+            print(question);
 
-            txt.text = qq;
+            txt.text = question;
 
             string[,] myString = new string[10, 4];
             myString[0, 0] = "2級";
